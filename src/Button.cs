@@ -60,9 +60,9 @@ namespace MMP1
 
         public override void UpdatePauseScreen(float deltaTime)
         {
-            // At (100, 100) this gives (76, 92, 72, 24): the offset uses the unscaled 48x16 tile,
-            // the size the 1.5 scale.
-            buttonRect = new IntRect((int)button.Position.X - button.TextureRect.Width / 2, (int)button.Position.Y - button.TextureRect.Height / 2, (int)(button.TextureRect.Width * button.Scale.X), (int)(button.TextureRect.Height * button.Scale.Y));
+            // At (100, 100) this gives (64, 88, 72, 24): the area the 48x16 tile covers at its 1.5
+            // scale, centred on the position.
+            buttonRect = new IntRect((int)(button.Position.X - button.TextureRect.Width * button.Scale.X / 2), (int)(button.Position.Y - button.TextureRect.Height * button.Scale.Y / 2), (int)(button.TextureRect.Width * button.Scale.X), (int)(button.TextureRect.Height * button.Scale.Y));
 
 
             // A click fires on release of a press that began inside the rect, and only if the

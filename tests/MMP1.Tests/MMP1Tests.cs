@@ -63,3 +63,31 @@ public class FrameTests
         window.Close();
     }
 }
+
+public class ButtonTests
+{
+    [Fact]
+    public void ClicksOnlyWhenPressedAndReleasedOnTheDrawnButton()
+    {
+        RenderWindow window = new RenderWindow(new VideoMode(200, 200), "ButtonTests");
+        int clicks = 0;
+        Button button = new Button(window) { buttonText = new Text("Play", AssetManager.Fonts["m5x7"]), OnClick = () => clicks++ };
+        button.Initialize();
+        button.Position = new Vector2f(100, 100);
+        button.Update(0);
+        button.UpdatePauseScreen(0);
+        var pressed = (EventHandler<MouseButtonEventArgs>)typeof(SFML.Window.Window).GetField("MouseButtonPressed", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+
+        // The drawn button spans (64, 88) to (136, 112); the release is seen by UpdatePauseScreen.
+        button.fixedMousePos = new Vector2f(66, 100);
+        pressed(window, new MouseButtonEventArgs { Button = Mouse.Button.Left });
+        button.UpdatePauseScreen(0);
+        Assert.Equal(1, clicks);
+
+        button.fixedMousePos = new Vector2f(140, 100);
+        pressed(window, new MouseButtonEventArgs { Button = Mouse.Button.Left });
+        button.UpdatePauseScreen(0);
+        Assert.Equal(1, clicks);
+        window.Close();
+    }
+}
