@@ -1,5 +1,4 @@
 using System;
-using System.Threading.Tasks.Sources;
 using SFML.Graphics;
 using SFML.System;
 
@@ -24,7 +23,6 @@ namespace MMP1
         public override void Initialize()
         {
             spellSprite = new Sprite(AssetManager.Textures["spell1"]);
-            spellSprite.TextureRect = new IntRect(spellSprite.TextureRect.Left, spellSprite.TextureRect.Top, spellSprite.TextureRect.Width, spellSprite.TextureRect.Height);
             spellSprite.Origin = new Vector2f(spellSprite.GetGlobalBounds().Width / 2, spellSprite.GetGlobalBounds().Height / 2);
             spellSprite.Rotation = Utils.ToDegrees(Utils.AngleBetween(new Vector2f(1, 0), direction));
             spellSprite.Position = position;
