@@ -28,11 +28,11 @@ namespace MMP1
             spellSprite.Position = position;
         }
 
-        public override void Update(float t)
+        public override void Update(float deltaTime)
         {
-            // With t 0.5 and direction (1, 0) this moves 50 pixels; a longer direction moves
+            // With deltaTime 0.5 and direction (1, 0) this moves 50 pixels; a longer direction moves
             // faster.
-            spellSprite.Position += t * moveSpeed * direction;
+            spellSprite.Position += deltaTime * moveSpeed * direction;
             // Hit box is a seventh of the bounds in whole pixels: 70x70 at (100, 100) gives (95,
             // 95, 10, 10). It is empty until the first Update.
             collisionRect = new IntRect((int)spellSprite.Position.X - (int)spellSprite.Origin.X / 7, (int)spellSprite.Position.Y - (int)spellSprite.Origin.Y / 7, (int)spellSprite.GetGlobalBounds().Width / 7, (int)spellSprite.GetGlobalBounds().Height / 7);
