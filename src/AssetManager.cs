@@ -23,7 +23,7 @@ namespace MMP1
         static private Dictionary<string, Sound> sounds;
         static private Dictionary<string, Music> musics;
 
-        static public Random rand = new System.Random();
+        static public Random rand = new Random();
 
         /// <summary>
         /// Runs on first use of any member; a missing or unreadable file throws here and leaves the
